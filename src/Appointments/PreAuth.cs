@@ -265,8 +265,8 @@ namespace iTooth_PreAuth
                     {
                         xRemarkCode  =  r.Cells[7].Value.ToString() ;
                     }
-                    string xICD  =  r.Cells[2].EditedFormattedValue.ToString() ;
-                    string xTeeth  =  r.Cells[1].EditedFormattedValue.ToString() ;
+                    string xICD  =  r.Cells[1].EditedFormattedValue.ToString() ;
+                    string xTeeth  =  r.Cells[2].EditedFormattedValue.ToString() ;
                     string xnotes  =  r.Cells[8].EditedFormattedValue.ToString() ;
 
                     if ( !r.IsNewRow )
