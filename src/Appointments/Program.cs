@@ -9,7 +9,6 @@ namespace iTooth_PreAuth
         static void Main()
         {
             Application.EnableVisualStyles();
-            Application.SetCompatibleTextRenderingDefault(false);
             Application.Run(new PreAuth());
         }
     }
