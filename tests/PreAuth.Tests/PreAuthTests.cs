@@ -250,7 +250,9 @@ public class PreAuthTests : IClassFixture<StandIn>
     {
         int number = Convert.ToInt32(StandIn.Sql(@"INSERT INTO tblPAHeader (tClaimNo, tMemberNo, tPracticeNo, FK_SchemeID, FK_Members_MainID, InHospital) VALUES ('', 'M100', '1000', 1, 1, 1);
             SELECT SCOPE_IDENTITY()"));
-        StandIn.Sql("INSERT INTO tblPADetail (PA_Number, nLineNo, tDepNo, tDepName, tTariffCode, nUnits, tToothNo, tICD, tLineAmt, nLineAmt_Benefit, dLastUpdate) VALUES (" + number + ", 1, '1', 'Ben Smith', '8101', 2, '11', 'K02.1', 250, 250, '2026-01-02')");
+        StandIn.Sql("INSERT INTO tblErrCodeAdditional (tErrCode, tErrDesc) VALUES ('E1', 'Tooth already treated'); " +
+            "INSERT INTO tblPADetail (PA_Number, nLineNo, tDepNo, tDepName, tTariffCode, nUnits, tToothNo, tICD, tLineAmt, nLineAmt_Benefit, dLastUpdate, bErr) VALUES " +
+            "(" + number + ", 1, '1', 'Ben Smith', '8101', 2, '11', 'K02.1', 250, 250, '2026-01-02', 'E1'), (" + number + ", 2, '1', 'Ben Smith', '8102', 1, '12', 'K02.1', 90, 0, '2026-01-02', 'E1')");
         using (var dialogs = new Dialogs())
         {
             PreAuth.ProvPALetterDriver(number.ToString(), true);
@@ -263,10 +265,11 @@ public class PreAuthTests : IClassFixture<StandIn>
         using (var reader = new StreamReader(letter.GetEntry("word/document.xml").Open()))
         {
             string text = reader.ReadToEnd();
-            foreach (string expected in new[] { "Smile Dental", "1 Main Road", "Member number: M100", "Patient: Ben Smith (1)", "Option: Gold", "1 - Ben Smith  Tariff 8101  Teeth 11  Units 2", "In hospital procedure: Yes", "A benefit is given" })
+            foreach (string expected in new[] { "Smile Dental", "1 Main Road", "Member number: M100", "Patient: Ben Smith (1)", "Option: Gold", "1 - Ben Smith  Tariff 8101  Teeth 11  Units 2", "Tariff 8102  Teeth 12", "In hospital procedure: Yes", "A benefit is given" })
             {
                 Assert.Contains(expected, text);
             }
+            Assert.Single(text.Split(new[] { "E1 - Tooth already treated" }, StringSplitOptions.None).Skip(1));
         }
     }
 

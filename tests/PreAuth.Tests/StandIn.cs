@@ -54,7 +54,8 @@ public sealed class StandIn : IDisposable
             INSERT INTO Members (tMemberNo, tMM_Name, tMM_Surname, tOtionName) VALUES ('M100', 'Anna', 'Smith', 'Gold');
             INSERT INTO lstMemberDependant (tMemberNo, nDepNo, tNames, tSurname, dDOB, FK_SchemeID, tSchemeCode) VALUES ('M100', 1, 'Ben', 'Smith', '2010-05-01', 1, 'DS1');
             INSERT INTO tblTariff (tTariffCode, tSchemeCode, FK_Values_Dicipline, nTariffNHRPLAmt, dInActiveDate) VALUES
-              ('8101', 'DS1', '54', 99, '2000-01-01'), ('8101', 'DS1', '54', 150, '2099-12-31'), ('8101', 'DS1', '62', 300, '2099-12-31'), ('8999', 'DS1', '54', 80, '2000-01-01');
+              ('8101', 'DS1', '62', 300, '2099-12-31'), ('8101', 'DS2', '54', 500, '2099-12-31'), ('8101', 'DS1', '54', 99, '2000-01-01'),
+              ('8101', 'DS1', '54', 150, '2099-12-31'), ('8999', 'DS1', '54', 80, '2000-01-01');
             INSERT INTO tblICDCodes (tICDCode, tDescription) VALUES ('K02.1', 'Caries of dentine');
             INSERT INTO tblPAHeader (tClaimNo) VALUES ('Old');");
     }
