@@ -29,9 +29,11 @@ public sealed class StandIn : IDisposable
         {
             root = Path.GetDirectoryName(root.TrimEnd('/'));
         }
-        server = Process.Start(new ProcessStartInfo("dotnet", string.Format("run --project \"{0}\" -- {1} \"{2}\" \"{3}\"",
-            Path.Combine(root, "stubs", "SqlServer"), port, Path.Combine(SaveFolder, "EMED.db"), Path.Combine(Folder, "Database", "EMED.sql"))) { UseShellExecute = false });
+        string project = Path.Combine(root, "stubs", "SqlServer");
         Directory.CreateDirectory(SaveFolder);
+        Process.Start(new ProcessStartInfo("dotnet", "build \"" + project + "\"") { UseShellExecute = false }).WaitForExit();
+        server = Process.Start(new ProcessStartInfo("dotnet", string.Format("\"{0}\" {1} \"{2}\" \"{3}\"",
+            Path.Combine(project, "bin", "Debug", "net10.0", "SqlServer.dll"), port, Path.Combine(SaveFolder, "EMED.db"), Path.Combine(Folder, "Database", "EMED.sql"))) { UseShellExecute = false });
         var settings = (ApplicationSettingsBase)typeof(PreAuth).Assembly.GetType("iTooth_PreAuth.Properties.Settings").GetProperty("Default").GetValue(null);
         settings["conEMED"] = "Data Source=localhost," + port + ";Initial Catalog=EMED;User ID=test;Password=test";
         settings["strSaveFolder"] = SaveFolder;
