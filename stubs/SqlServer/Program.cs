@@ -87,6 +87,10 @@ class TdsSession
                 Send();
             }
         }
+        catch (Exception ex) when (!(ex is IOException))
+        {
+            Console.Error.WriteLine("Connection closed: " + ex.Message);
+        }
         catch (IOException)
         {
         }
@@ -212,60 +216,42 @@ class TdsSession
     static object ReadValue(byte[] d, ref int p)
     {
         byte type = d[p++];
-        switch (type)
+        if (type == 0xE7) // NVARCHAR
         {
-            case 0xE7: // NVARCHAR
-            case 0xA7: // VARCHAR
-            case 0xEF: // NCHAR
+            int maxLength = BitConverter.ToUInt16(d, p);
+            p += 7;
+            if (maxLength != 0xFFFF)
             {
-                int maxLength = BitConverter.ToUInt16(d, p);
-                p += 7;
-                Encoding encoding = type == 0xA7 ? Encoding.Latin1 : Encoding.Unicode;
-                if (maxLength != 0xFFFF)
-                {
-                    int length = BitConverter.ToUInt16(d, p);
-                    p += 2;
-                    if (length == 0xFFFF)
-                    {
-                        return null;
-                    }
-                    p += length;
-                    return encoding.GetString(d, p - length, length);
-                }
-                ulong total = BitConverter.ToUInt64(d, p);
-                p += 8;
-                if (total == ulong.MaxValue)
-                {
-                    return null;
-                }
-                var text = new MemoryStream();
-                for (int chunk; (chunk = BitConverter.ToInt32(d, p)) != 0; p += chunk)
-                {
-                    p += 4;
-                    text.Write(d, p, chunk);
-                }
-                p += 4;
-                return encoding.GetString(text.ToArray());
-            }
-            case 0x63: // NTEXT
-            {
-                p += 9;
-                int length = BitConverter.ToInt32(d, p);
-                p += 4;
-                if (length < 0)
+                int length = BitConverter.ToUInt16(d, p);
+                p += 2;
+                if (length == 0xFFFF)
                 {
                     return null;
                 }
                 p += length;
                 return Encoding.Unicode.GetString(d, p - length, length);
             }
+            ulong total = BitConverter.ToUInt64(d, p);
+            p += 8;
+            if (total == ulong.MaxValue)
+            {
+                return null;
+            }
+            var text = new MemoryStream();
+            for (int chunk; (chunk = BitConverter.ToInt32(d, p)) != 0; p += chunk)
+            {
+                p += 4;
+                text.Write(d, p, chunk);
+            }
+            p += 4;
+            return Encoding.Unicode.GetString(text.ToArray());
         }
-        byte precision = 0, scale = 0;
+        byte scale = 0;
         p++; // maximum length
         if (type == 0x6A || type == 0x6C)
         {
-            precision = d[p++];
-            scale = d[p++];
+            scale = d[p + 1];
+            p += 2; // precision and scale
         }
         int size = d[p++];
         int at = p;
@@ -286,11 +272,9 @@ class TdsSession
             case 0x6E: // MONEYN
                 return (size == 4 ? BitConverter.ToInt32(d, at) : ((long)BitConverter.ToInt32(d, at) << 32) | BitConverter.ToUInt32(d, at + 4)) / 10000m;
             case 0x6D: // FLTN
-                return size == 4 ? BitConverter.ToSingle(d, at) : BitConverter.ToDouble(d, at);
+                return BitConverter.ToDouble(d, at);
             case 0x6F: // DATETIMN
-                return size == 4
-                    ? new DateTime(1900, 1, 1).AddDays(BitConverter.ToUInt16(d, at)).AddMinutes(BitConverter.ToUInt16(d, at + 2))
-                    : new DateTime(1900, 1, 1).AddDays(BitConverter.ToInt32(d, at)).AddMilliseconds(Math.Round(BitConverter.ToUInt32(d, at + 4) * 10 / 3.0));
+                return new DateTime(1900, 1, 1).AddDays(BitConverter.ToInt32(d, at)).AddMilliseconds(Math.Round(BitConverter.ToUInt32(d, at + 4) * 10 / 3.0));
         }
         throw new NotSupportedException("TDS type 0x" + type.ToString("X2"));
     }
