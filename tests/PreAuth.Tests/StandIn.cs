@@ -15,6 +15,7 @@ using iTooth_PreAuth;
 public sealed class StandIn : IDisposable
 {
     public static readonly string Folder = AppDomain.CurrentDomain.BaseDirectory;
+    static readonly ApplicationSettingsBase Settings = (ApplicationSettingsBase)typeof(PreAuth).Assembly.GetType("iTooth_PreAuth.Properties.Settings").GetProperty("Default").GetValue(null);
     public readonly string SaveFolder = Path.Combine(Path.GetTempPath(), "preauth-letters-" + Guid.NewGuid().ToString("N"));
     readonly Process server;
 
@@ -34,9 +35,8 @@ public sealed class StandIn : IDisposable
         Process.Start(new ProcessStartInfo("dotnet", "build \"" + project + "\"") { UseShellExecute = false }).WaitForExit();
         server = Process.Start(new ProcessStartInfo("dotnet", string.Format("\"{0}\" {1} \"{2}\" \"{3}\"",
             Path.Combine(project, "bin", "Debug", "net10.0", "SqlServer.dll"), port, Path.Combine(SaveFolder, "EMED.db"), Path.Combine(Folder, "Database", "EMED.sql"))) { UseShellExecute = false });
-        var settings = (ApplicationSettingsBase)typeof(PreAuth).Assembly.GetType("iTooth_PreAuth.Properties.Settings").GetProperty("Default").GetValue(null);
-        settings["conEMED"] = "Data Source=localhost," + port + ";Initial Catalog=EMED;User ID=test;Password=test";
-        settings["strSaveFolder"] = SaveFolder;
+        Settings["conEMED"] = "Data Source=localhost," + port + ";Initial Catalog=EMED;User ID=test;Password=test";
+        Settings["strSaveFolder"] = SaveFolder;
         for (var started = DateTime.Now; ; System.Threading.Thread.Sleep(500))
         {
             try
@@ -64,8 +64,7 @@ public sealed class StandIn : IDisposable
 
     public static object Sql(string sql)
     {
-        var settings = (ApplicationSettingsBase)typeof(PreAuth).Assembly.GetType("iTooth_PreAuth.Properties.Settings").GetProperty("Default").GetValue(null);
-        using (var cnn = new SqlConnection((string)settings["conEMED"]))
+        using (var cnn = new SqlConnection((string)Settings["conEMED"]))
         using (var cmd = new SqlCommand(sql, cnn))
         {
             cnn.Open();
