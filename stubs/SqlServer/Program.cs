@@ -300,12 +300,11 @@ class TdsSession
                     }
                 }
                 while (reader.NextResult());
+                Done(done, rpc ? 0x11 : 0x10, 0, Math.Max(0, reader.RecordsAffected));
                 if (!rpc)
                 {
-                    Done(0xFD, 0x10, 0, Math.Max(0, reader.RecordsAffected));
                     return;
                 }
-                Done(0xFF, 0x11, 0, Math.Max(0, reader.RecordsAffected));
             }
         }
         catch (SqliteException ex)
