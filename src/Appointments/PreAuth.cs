@@ -153,11 +153,12 @@ namespace iTooth_PreAuth
             }
 
             dspDependant.Text  =  ".";
-            if (textBox4.Text.ToString() == "")
+            int xDepNo;
+            if (textBox4.Text.ToString() == "" || ! int.TryParse(textBox5.Text, out xDepNo))
             {
                 return;
             }
-            lstMemberDependantTableAdapter1.FillByMemDep( dsPreAuth1.lstMemberDependant , textBox4.Text.ToString(), int.Parse(textBox5.Text));
+            lstMemberDependantTableAdapter1.FillByMemDep( dsPreAuth1.lstMemberDependant , textBox4.Text.ToString(), xDepNo);
             int iRows  =  dsPreAuth1.lstMemberDependant.Rows.Count;
             if (iRows == 1)
             {
@@ -174,28 +175,14 @@ namespace iTooth_PreAuth
         {
             if (textBox1.Text != System.String.Empty && dspReqPractice.Text != "." && dspTreatPract.Text != "." && dspMember.Text != "." && dspDependant.Text != ".")
             {
-                string strSql0  =  "Select IDENT_CURRENT('tblPAHeader')" ;
-                SqlConnection cnn  =  new SqlConnection(iTooth_PreAuth.Properties.Settings.Default.conEMED);
-                SqlCommand cmd  =  new SqlCommand(strSql0, cnn);
-                cnn.Open();
                 object xPANo  =  0;
-                try
-                {
-                    xPANo  =  cmd.ExecuteScalar();
-                }
-                catch (System.Exception ex)
-                {
-                    throw ex;
-                }
-                int iPANo  =  (int.Parse(xPANo.ToString()) + 1) ;
-                dspPreAuthNo.Text  =  iPANo.ToString();
                 bool xFlag  =  false;
                 if (comboBox1.Text == "Yes")
                 {
                     xFlag  =  true;
                 }
                  
-                tblPAHeaderTableAdapter1.Insert("Reserve", // tClaimNo
+                xPANo  =  tblPAHeaderTableAdapter1.InsertGetID("Reserve", // tClaimNo
                  textBox4.Text.ToString(), // tMemberNo
                  textBox2.Text.ToString(), // tPracticeNo
                  "", // tBatchID
@@ -210,7 +197,8 @@ namespace iTooth_PreAuth
                  tbGroupPracticeNo.Text.ToString(), // tGrpPracticeNo
                  int.Parse(tbtblMHCPid.Text.ToString()), // tId
                  xFlag); // In hospital flag
-                cnn.Close();
+                int iPANo  =  int.Parse(xPANo.ToString()) ;
+                dspPreAuthNo.Text  =  iPANo.ToString();
                 dataGridView1.Enabled  =  true;
                 btnAllocatePANumber.Enabled  =  false;
             }
@@ -367,9 +355,6 @@ namespace iTooth_PreAuth
                 if (icdrecCount == 0) // empty
                 {
                     MessageBox.Show("The ICD code was not found");
-                }
-                else
-                {
                     cell.Value  =  "";
                 }
             }
@@ -389,7 +374,8 @@ namespace iTooth_PreAuth
             }
             if (cell.ColumnIndex == 5)
             {
-                if (string.IsNullOrEmpty(cell.EditedFormattedValue.ToString()))
+                decimal xAmt;
+                if (! decimal.TryParse(cell.EditedFormattedValue.ToString(), out xAmt))
                 {
                     e.Cancel  =  true;
                     MessageBox.Show("Must enter numeric value");
@@ -529,7 +515,7 @@ namespace iTooth_PreAuth
                         arClaimList.Add( Drs1.Tables["DetInfo"].Rows[ I ]["bErr"] );
                         if (Drs1.Tables["DetInfo"].Rows[ I ]["bErr"].ToString().Length > 0 )
                         {
-                            arClaimErr.Add( Drs1.Tables["DetInfo"].Rows[ I ]["bErr"] );
+                            arClaimErr.Add( Drs1.Tables["DetInfo"].Rows[ I ] );
                         }
 
                     }
@@ -540,7 +526,7 @@ namespace iTooth_PreAuth
                     {
                         if (Val != System.DBNull.Value)
                         {
-                            string xErrVal  =  Drs1.Tables["DetInfo"].Rows[ iCount2 ]["bErr"].ToString() + "|" + Drs1.Tables["DetInfo"].Rows[ iCount2 ]["tErrDesc"].ToString() ;
+                            string xErrVal  =  ((DataRow)Val)["bErr"].ToString() + "|" + ((DataRow)Val)["tErrDesc"].ToString() ;
                             ArClaimErrText.Add(xErrVal);
                         }
                         else

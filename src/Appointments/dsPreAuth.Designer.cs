@@ -137,15 +137,15 @@ namespace iTooth_PreAuth.dsPreAuthTableAdapters
 
     public class tblPAHeaderTableAdapter : TableAdapterBase
     {
-        public int Insert(string tClaimNo, string tMemberNo, string tPracticeNo, string tBatchID, string tCaptureDate, decimal tClaimAmt, string tUserID, DateTime dDateAdd,
+        public object InsertGetID(string tClaimNo, string tMemberNo, string tPracticeNo, string tBatchID, string tCaptureDate, decimal tClaimAmt, string tUserID, DateTime dDateAdd,
             int FK_SchemeID, string tPracticeNo_Treat, int FK_Members_MainID, string tReason, string tGrpPracticeNo, int tId, bool InHospital)
         {
-            Run("INSERT INTO dbo.tblPAHeader (tClaimNo, tMemberNo, tPracticeNo, tBatchID, tCaptureDate, tClaimAmt, tUserID, dDateAdd, FK_SchemeID, tPracticeNo_Treat, FK_Members_MainID, tReason, tGrpPracticeNo, tId, InHospital) " +
-                "VALUES (@tClaimNo, @tMemberNo, @tPracticeNo, @tBatchID, @tCaptureDate, @tClaimAmt, @tUserID, @dDateAdd, @FK_SchemeID, @tPracticeNo_Treat, @FK_Members_MainID, @tReason, @tGrpPracticeNo, @tId, @InHospital)",
+            return Run("INSERT INTO dbo.tblPAHeader (tClaimNo, tMemberNo, tPracticeNo, tBatchID, tCaptureDate, tClaimAmt, tUserID, dDateAdd, FK_SchemeID, tPracticeNo_Treat, FK_Members_MainID, tReason, tGrpPracticeNo, tId, InHospital) " +
+                "VALUES (@tClaimNo, @tMemberNo, @tPracticeNo, @tBatchID, @tCaptureDate, @tClaimAmt, @tUserID, @dDateAdd, @FK_SchemeID, @tPracticeNo_Treat, @FK_Members_MainID, @tReason, @tGrpPracticeNo, @tId, @InHospital); " +
+                "SELECT SCOPE_IDENTITY()",
                 "@tClaimNo", tClaimNo, "@tMemberNo", tMemberNo, "@tPracticeNo", tPracticeNo, "@tBatchID", tBatchID, "@tCaptureDate", tCaptureDate, "@tClaimAmt", tClaimAmt,
                 "@tUserID", tUserID, "@dDateAdd", dDateAdd, "@FK_SchemeID", FK_SchemeID, "@tPracticeNo_Treat", tPracticeNo_Treat, "@FK_Members_MainID", FK_Members_MainID,
                 "@tReason", tReason, "@tGrpPracticeNo", tGrpPracticeNo, "@tId", tId, "@InHospital", InHospital);
-            return 1;
         }
     }
 

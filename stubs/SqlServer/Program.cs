@@ -60,7 +60,6 @@ class TdsSession
     {
         sql = Regex.Replace(sql, @"\bdbo\.", "", RegexOptions.IgnoreCase);
         sql = Regex.Replace(sql, @"\bint\s+IDENTITY\s*\(\s*1\s*,\s*1\s*\)\s+PRIMARY\s+KEY", "INTEGER PRIMARY KEY AUTOINCREMENT", RegexOptions.IgnoreCase);
-        sql = Regex.Replace(sql, @"\bIDENT_CURRENT\s*\(\s*'(\w+)'\s*\)", "COALESCE((SELECT seq FROM sqlite_sequence WHERE name = '$1'), 1)", RegexOptions.IgnoreCase);
         return Regex.Replace(sql, @"\bSCOPE_IDENTITY\s*\(\s*\)", "last_insert_rowid()", RegexOptions.IgnoreCase);
     }
 

@@ -141,23 +141,26 @@ public class PreAuthTests : IClassFixture<StandIn>
         {
             Assert.Equal("Anna Smith[Gold]", Shown(form, "dspMember"));
             Assert.Equal("Ben Smith[" + new DateTime(2010, 5, 1) + "]", Shown(form, "dspDependant"));
+            Type(form, "textBox5", "1a");
+            Assert.Equal(".", Shown(form, "dspDependant"));
             Type(form, "textBox5", "7");
             Assert.Equal(".", Shown(form, "dspDependant"));
             Type(form, "textBox4", "X");
             Assert.Equal(".", Shown(form, "dspMember"));
-            Assert.Equal(new[] { "Invalid Dependant Please correct", "Invalid Member Please correct" }, dialogs.Messages);
+            Assert.Equal(new[] { "Invalid Dependant Please correct", "Invalid Dependant Please correct", "Invalid Member Please correct" }, dialogs.Messages);
         }
     }
 
     [Fact]
-    public void Allocate_ReservesNextNumberWithFormValues_OrAsksForMissingFields()
+    public void Allocate_ReservesNumberWithFormValues_OrAsksForMissingFields()
     {
+        // the first pre-auth of a new database
+        StandIn.Sql("DELETE FROM tblPAHeader; DELETE FROM sqlite_sequence WHERE name = 'tblPAHeader'");
         using (var dialogs = new Dialogs())
         using (var form = Filled())
         {
             Get<ComboBox>(form, "comboBox1").Text = "Yes";
-            int expected = Convert.ToInt32(StandIn.Sql("SELECT max(PA_Number) FROM tblPAHeader")) + 1;
-            Assert.Equal(expected, Allocate(form));
+            int expected = Allocate(form);
             Assert.Equal("Reserve|M100|1000|1000|1|900|1|1", StandIn.Sql("SELECT tClaimNo || '|' || tMemberNo || '|' || tPracticeNo || '|' || tPracticeNo_Treat || '|' || FK_SchemeID || '|' || tGrpPracticeNo || '|' || (tId = (SELECT id FROM tblMHCP WHERE tPracticeNo = '1000')) || '|' || InHospital FROM tblPAHeader WHERE PA_Number = " + expected));
             Assert.True(Get<DataGridView>(form, "dataGridView1").Enabled);
             Assert.Empty(dialogs.Messages);
@@ -179,7 +182,7 @@ public class PreAuthTests : IClassFixture<StandIn>
         using (var form = Filled())
         {
             Allocate(form);
-            var grid = Line(form, "8101", "2", "");
+            var grid = Line(form, "8101", "2", "2x");
             Assert.Equal(300m, grid.Rows[0].Cells[6].Value);
             Assert.Equal(new[] { "Must enter numeric value" }, dialogs.Messages);
             Edit(grid, 5, "250");
@@ -219,6 +222,10 @@ public class PreAuthTests : IClassFixture<StandIn>
             int number = Allocate(form);
             var grid = Line(form, "8101", "2", "250");
             Edit(grid, 8, "Upper left");
+            grid.CurrentCell = grid.Rows[0].Cells[1];
+            // leaving the ICD cell unedited: Windows validates it, Mono does not
+            typeof(DataGridView).GetMethod("OnCellValidating", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(DataGridViewCellValidatingEventArgs) }, null)
+                .Invoke(grid, new[] { Activator.CreateInstance(typeof(DataGridViewCellValidatingEventArgs), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { 1, 0, "K02.1" }, null) });
             Get<Button>(form, "btn_Save").PerformClick();
             Assert.Equal(new[] { "Saved", "Provider letters created and saved" }, dialogs.Messages);
             Assert.Equal("|8101|K02.1|11|2|250|250|1|Upper left", StandIn.Sql("SELECT h.tClaimNo || '|' || tTariffCode || '|' || tICD || '|' || tToothNo || '|' || nUnits || '|' || tLineAmt || '|' || nLineAmt_Benefit || '|' || FK_MemberDetailsID || '|' || tNote FROM tblPAHeader h JOIN tblPADetail d ON d.PA_Number = h.PA_Number JOIN tblPANotes n ON n.FK_PADetailID = d.id WHERE h.PA_Number = " + number));
@@ -250,9 +257,10 @@ public class PreAuthTests : IClassFixture<StandIn>
     {
         int number = Convert.ToInt32(StandIn.Sql(@"INSERT INTO tblPAHeader (tClaimNo, tMemberNo, tPracticeNo, FK_SchemeID, FK_Members_MainID, InHospital) VALUES ('', 'M100', '1000', 1, 1, 1);
             SELECT SCOPE_IDENTITY()"));
-        StandIn.Sql("INSERT INTO tblErrCodeAdditional (tErrCode, tErrDesc) VALUES ('E1', 'Tooth already treated'); " +
+        StandIn.Sql("INSERT INTO tblErrCodeAdditional (tErrCode, tErrDesc) VALUES ('E1', 'Tooth already treated'), ('E2', 'No X-ray'); " +
             "INSERT INTO tblPADetail (PA_Number, nLineNo, tDepNo, tDepName, tTariffCode, nUnits, tToothNo, tICD, tLineAmt, nLineAmt_Benefit, dLastUpdate, bErr) VALUES " +
-            "(" + number + ", 1, '1', 'Ben Smith', '8101', 2, '11', 'K02.1', 250, 250, '2026-01-02', 'E1'), (" + number + ", 2, '1', 'Ben Smith', '8102', 1, '12', 'K02.1', 90, 0, '2026-01-02', 'E1')");
+            "(" + number + ", 1, '1', 'Ben Smith', '8101', 2, '11', 'K02.1', 250, 250, '2026-01-02', NULL), (" + number + ", 2, '1', 'Ben Smith', '8102', 1, '12', 'K02.1', 90, 0, '2026-01-02', 'E1'), " +
+            "(" + number + ", 3, '1', 'Ben Smith', '8103', 1, '13', 'K02.1', 90, 0, '2026-01-02', 'E1'), (" + number + ", 4, '1', 'Ben Smith', '8104', 1, '14', 'K02.1', 90, 0, '2026-01-02', 'E2')");
         using (var dialogs = new Dialogs())
         {
             PreAuth.ProvPALetterDriver(number.ToString(), true);
@@ -265,7 +273,7 @@ public class PreAuthTests : IClassFixture<StandIn>
         using (var reader = new StreamReader(letter.GetEntry("word/document.xml").Open()))
         {
             string text = reader.ReadToEnd();
-            foreach (string expected in new[] { "Smile Dental", "1 Main Road", "Member number: M100", "Patient: Ben Smith (1)", "Option: Gold", "1 - Ben Smith  Tariff 8101  Teeth 11  Units 2", "Tariff 8102  Teeth 12", "In hospital procedure: Yes", "A benefit is given" })
+            foreach (string expected in new[] { "Smile Dental", "1 Main Road", "Member number: M100", "Patient: Ben Smith (1)", "Option: Gold", "1 - Ben Smith  Tariff 8101  Teeth 11  Units 2", "Tariff 8102  Teeth 12", "In hospital procedure: Yes", "A benefit is given", "E2 - No X-ray" })
             {
                 Assert.Contains(expected, text);
             }

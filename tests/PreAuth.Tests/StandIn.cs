@@ -58,8 +58,7 @@ public sealed class StandIn : IDisposable
             INSERT INTO tblTariff (tTariffCode, tSchemeCode, FK_Values_Dicipline, nTariffNHRPLAmt, dInActiveDate) VALUES
               ('8101', 'DS1', '62', 300, '2099-12-31'), ('8101', 'DS2', '54', 500, '2099-12-31'), ('8101', 'DS1', '54', 99, '2000-01-01'),
               ('8101', 'DS1', '54', 150, '2099-12-31'), ('8999', 'DS1', '54', 80, '2000-01-01');
-            INSERT INTO tblICDCodes (tICDCode, tDescription) VALUES ('K02.1', 'Caries of dentine');
-            INSERT INTO tblPAHeader (tClaimNo) VALUES ('Old');");
+            INSERT INTO tblICDCodes (tICDCode, tDescription) VALUES ('K02.1', 'Caries of dentine');");
     }
 
     public static object Sql(string sql)
