@@ -231,7 +231,12 @@ namespace iTooth_PreAuth
 
         private void button2_Click( object  sender , EventArgs e)
         {
-            string strSql  =  "Update tblPAHeader Set tClaimNo = '' where PA_Number = " + int.Parse(dspPreAuthNo.Text.ToString());
+            int xPANo;
+            if (! int.TryParse(dspPreAuthNo.Text.ToString(), out xPANo))
+            {
+                return;
+            }
+            string strSql  =  "Update tblPAHeader Set tClaimNo = '' where PA_Number = " + xPANo;
             SqlConnection cnn  =  new SqlConnection(iTooth_PreAuth.Properties.Settings.Default.conEMED);
             SqlCommand cmd  =  new SqlCommand(strSql, cnn);
             cnn.Open();
@@ -363,7 +368,12 @@ namespace iTooth_PreAuth
                 decimal iUnits  =  new decimal(1);
                 if (! string.IsNullOrEmpty(cell.EditedFormattedValue.ToString()))
                 {
-                    iUnits  =  decimal.Parse(cell.EditedFormattedValue.ToString());
+                    if (! decimal.TryParse(cell.EditedFormattedValue.ToString(), out iUnits))
+                    {
+                        e.Cancel  =  true;
+                        MessageBox.Show("Must enter numeric value");
+                        return;
+                    }
                 }
                 else
                 {

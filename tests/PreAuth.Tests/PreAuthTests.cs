@@ -192,6 +192,8 @@ public class PreAuthTests : IClassFixture<StandIn>
             grid.Columns[0].Width += 40;
             Assert.Equal(form.nColumnLeft("Amt_Req"), Get<TextBox>(form, "textBox6").Left);
             Assert.Equal(form.nColumnLeft("Amt_Req") + 106, Get<TextBox>(form, "textBox7").Left);
+            Edit(grid, 3, "x");
+            Assert.Equal(new[] { "Must enter numeric value", "Must enter numeric value" }, dialogs.Messages);
         }
     }
 
@@ -233,6 +235,8 @@ public class PreAuthTests : IClassFixture<StandIn>
             Assert.Equal("No Pre Auth number", Shown(form, "dspPreAuthNo"));
             Assert.Equal("", Shown(form, "textBox2") + Shown(form, "textBox4"));
             Assert.True(Get<Button>(form, "btnAllocatePANumber").Enabled);
+            Get<Button>(form, "btn_Save").PerformClick(); // no number: nothing to save
+            Assert.Equal(2, dialogs.Messages.Count);
         }
     }
 
