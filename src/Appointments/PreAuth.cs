@@ -175,14 +175,13 @@ namespace iTooth_PreAuth
         {
             if (textBox1.Text != System.String.Empty && dspReqPractice.Text != "." && dspTreatPract.Text != "." && dspMember.Text != "." && dspDependant.Text != ".")
             {
-                object xPANo  =  0;
                 bool xFlag  =  false;
                 if (comboBox1.Text == "Yes")
                 {
                     xFlag  =  true;
                 }
                  
-                xPANo  =  tblPAHeaderTableAdapter1.InsertGetID("Reserve", // tClaimNo
+                object xPANo  =  tblPAHeaderTableAdapter1.InsertGetID("Reserve", // tClaimNo
                  textBox4.Text.ToString(), // tMemberNo
                  textBox2.Text.ToString(), // tPracticeNo
                  "", // tBatchID
@@ -531,7 +530,6 @@ namespace iTooth_PreAuth
                     }
 
                     ArrayList ArClaimErrText  =  new ArrayList();
-                    int iCount2  =  0;
                     foreach (object Val in arClaimErr)
                     {
                         if (Val != System.DBNull.Value)
@@ -543,7 +541,6 @@ namespace iTooth_PreAuth
                         {
                             ArClaimErrText.Add(arClaimList.Add("||"));
                         }
-                        iCount2 = iCount2 + 1;
                     }
 
                     cnn.Close();
