@@ -152,7 +152,7 @@ namespace iTooth_PreAuth
             this.btn_Save.TabIndex = 17;
             this.btn_Save.Text = "Save record";
             this.btn_Save.UseVisualStyleBackColor = true;
-            this.btn_Save.Click += new System.EventHandler(this.button2_Click);
+            this.btn_Save.Click += new System.EventHandler(this.btn_Save_Click);
             // 
             // btn_Cancel
             // 
@@ -162,7 +162,7 @@ namespace iTooth_PreAuth
             this.btn_Cancel.TabIndex = 16;
             this.btn_Cancel.Text = "Cancel";
             this.btn_Cancel.UseVisualStyleBackColor = true;
-            this.btn_Cancel.Click += new System.EventHandler(this.button1_Click);
+            this.btn_Cancel.Click += new System.EventHandler(this.btn_Cancel_Click);
             // 
             // dspPreAuthNo
             // 

@@ -207,7 +207,7 @@ namespace iTooth_PreAuth
             }
         }
 
-        private void button1_Click( object  sender , EventArgs e)
+        private void btn_Cancel_Click( object  sender , EventArgs e)
         {
             string xchk  =  dspPreAuthNo.Text.ToString() ;
             int xInt;
@@ -228,7 +228,7 @@ namespace iTooth_PreAuth
             Close();
         }
 
-        private void button2_Click( object  sender , EventArgs e)
+        private void btn_Save_Click( object  sender , EventArgs e)
         {
             int xPANo;
             if (! int.TryParse(dspPreAuthNo.Text.ToString(), out xPANo))
@@ -299,7 +299,7 @@ namespace iTooth_PreAuth
             catch (System.Exception ex)
             {
                 System.Windows.Forms.MessageBox.Show("Error when trying to save the new pre-Auth - Rolling back" + ex.Message.ToString());
-                button1_Click(sender, e);
+                btn_Cancel_Click(sender, e);
                 cnn.Close();
                 return;
             }
@@ -364,10 +364,10 @@ namespace iTooth_PreAuth
             }
             if (cell.ColumnIndex == 3)
             {
-                decimal iUnits  =  new decimal(1);
+                decimal xUnits  =  new decimal(1);
                 if (! string.IsNullOrEmpty(cell.EditedFormattedValue.ToString()))
                 {
-                    if (! decimal.TryParse(cell.EditedFormattedValue.ToString(), out iUnits))
+                    if (! decimal.TryParse(cell.EditedFormattedValue.ToString(), out xUnits))
                     {
                         e.Cancel  =  true;
                         MessageBox.Show("Must enter numeric value");
@@ -376,10 +376,10 @@ namespace iTooth_PreAuth
                 }
                 else
                 {
-                    iUnits  =  1;
+                    xUnits  =  1;
                     cell.Value  =  1;
                 }
-                dataGridView1.CurrentRow.Cells[ 6 ].Value  =  iUnits * xCurrentTariffRate;
+                dataGridView1.CurrentRow.Cells[ 6 ].Value  =  xUnits * xCurrentTariffRate;
             }
             if (cell.ColumnIndex == 5)
             {
@@ -529,45 +529,45 @@ namespace iTooth_PreAuth
 
                     }
 
-                    ArrayList ArClaimErrText  =  new ArrayList();
+                    ArrayList arClaimErrText  =  new ArrayList();
                     foreach (object Val in arClaimErr)
                     {
                         if (Val != System.DBNull.Value)
                         {
                             string xErrVal  =  ((DataRow)Val)["bErr"].ToString() + "|" + ((DataRow)Val)["tErrDesc"].ToString() ;
-                            ArClaimErrText.Add(xErrVal);
+                            arClaimErrText.Add(xErrVal);
                         }
                         else
                         {
-                            ArClaimErrText.Add(arClaimList.Add("||"));
+                            arClaimErrText.Add(arClaimList.Add("||"));
                         }
                     }
 
                     cnn.Close();
                     cnn0.Close();
 
-                    string xYear  =  System.DateTime.Now.Month.ToString() ;
-                    if (xYear.Length == 1 )
+                    string xMonth  =  System.DateTime.Now.Month.ToString() ;
+                    if (xMonth.Length == 1 )
                     {
-                        xYear  =  "0" + xYear;
+                        xMonth  =  "0" + xMonth;
                     }
                     string xDay  =  System.DateTime.Now.Day.ToString() ;
                     if (xDay.Length == 1 )
                     {
                         xDay  =  "0" + xDay;
                     }
-                    string xFileName  =  arClaimDetails[ 4 ] + "_" + System.DateTime.Now.Year.ToString() + xYear + xDay + "_1_" + arClaimDetails[ 1 ] + "_" + arClaimDetails[ 3 ] + "_" + xPANumber.ToString().PadLeft(7, '0') ;
+                    string xFileName  =  arClaimDetails[ 4 ] + "_" + System.DateTime.Now.Year.ToString() + xMonth + xDay + "_1_" + arClaimDetails[ 1 ] + "_" + arClaimDetails[ 3 ] + "_" + xPANumber.ToString().PadLeft(7, '0') ;
                     xFileName  =  xFileName.Replace("/", "_");
                     for (int ii  =  0; ii <= copyList.Count - 1; ii++ )
                     {
                         if (copyList[ii].ToString() == xFileName)
                         {
-                            xFileName  =  arClaimDetails[ 4 ] + "_" + System.DateTime.Now.Year.ToString() + xYear + xDay + "_1_" + arClaimDetails[ 1 ] + "_" + arClaimDetails[ 3 ] + "_" + xPANumber.ToString().PadLeft(7, '0');
+                            xFileName  =  arClaimDetails[ 4 ] + "_" + System.DateTime.Now.Year.ToString() + xMonth + xDay + "_1_" + arClaimDetails[ 1 ] + "_" + arClaimDetails[ 3 ] + "_" + xPANumber.ToString().PadLeft(7, '0');
                             xFileName  =  xFileName.Replace("/", "_");
                         }
                     }
                     object MyVal  =  new ArrayList();
-                    MyVal  =  WordDocCreator.MakeArUnique(ArClaimErrText);
+                    MyVal  =  WordDocCreator.MakeArUnique(arClaimErrText);
 
                     ArrayList lst2  =  MyVal as ArrayList;
 
@@ -579,26 +579,26 @@ namespace iTooth_PreAuth
                             xInHospi  =  true;
                         }
                     }
-                    bool retval  =  false;
+                    bool xBenefit  =  false;
                     decimal xClaimLineAmtBen  =  new decimal(0) ;
                     for (int ii  =  0; ii <= Drs1.Tables[ "DetInfo" ].Rows.Count - 1; ii++)
                     {
                         if (decimal.Parse(Drs1.Tables["DetInfo"].Rows[ii]["nLineamt_Benefit"].ToString()) > 0)
                         {
                             xClaimLineAmtBen  =  xClaimLineAmtBen + decimal.Parse(Drs1.Tables["DetInfo"].Rows[ii]["nLineamt_Benefit"].ToString()) ;
-                            retval  =  true;
+                            xBenefit  =  true;
                         }
                     }
-                    WordDocCreator.CreatePAProviderLetter(arProvDetails, arClaimDetails, arClaimList, lst2, xFileName, xInHospi, retval, xPDF, iTooth_PreAuth.Properties.Settings.Default.strTemplateFolder, iTooth_PreAuth.Properties.Settings.Default.strSaveFolder);
+                    WordDocCreator.CreatePAProviderLetter(arProvDetails, arClaimDetails, arClaimList, lst2, xFileName, xInHospi, xBenefit, xPDF, iTooth_PreAuth.Properties.Settings.Default.strTemplateFolder, iTooth_PreAuth.Properties.Settings.Default.strSaveFolder);
                     copyList.Add(xFileName);
                     Drs1.Clear();
-                    string xLinkName, xFullName;
+                    string xLinkName, strSqlLink;
                     xLinkName  =  iTooth_PreAuth.Properties.Settings.Default.strSaveFolder + "\\A_" + xFileName + ".docx";
 
-                    xFullName  =  "Update tblPAHeader set FileLink = @FileLink where PA_Number = " + xPANo;
+                    strSqlLink  =  "Update tblPAHeader set FileLink = @FileLink where PA_Number = " + xPANo;
                     {
                         SqlConnection cnnLink  =  new SqlConnection(iTooth_PreAuth.Properties.Settings.Default.conEMED);
-                        SqlCommand cmdLink  =  new SqlCommand(xFullName, cnnLink);
+                        SqlCommand cmdLink  =  new SqlCommand(strSqlLink, cnnLink);
                         cmdLink.Parameters.AddWithValue("@FileLink", xLinkName);
                         cnnLink.Open();
                         cmdLink.ExecuteNonQuery();
@@ -645,7 +645,7 @@ namespace iTooth_PreAuth
         private void dataGridView1_DataError(object sender, DataGridViewDataErrorEventArgs e)
         {
             // roll back
-            button1_Click(sender, e);
+            btn_Cancel_Click(sender, e);
             MessageBox.Show("Errors found - Rolling back");
             this.Close();
         }
@@ -671,10 +671,10 @@ namespace iTooth_PreAuth
 
         private void dataGridView1_ColumnWidthChanged(object sender, DataGridViewColumnEventArgs e)
         {
-            long xStart2  =  nColumnLeft("Amt_Req");
-            textBox6.Left  =  int.Parse(xStart2.ToString());
+            long xAmtReqLeft  =  nColumnLeft("Amt_Req");
+            textBox6.Left  =  int.Parse(xAmtReqLeft.ToString());
 
-            textBox7.Left  =  int.Parse(xStart2.ToString()) + 106;
+            textBox7.Left  =  int.Parse(xAmtReqLeft.ToString()) + 106;
         }
         public static List<string> xlist  =  new List<string>();
     }
