@@ -49,7 +49,7 @@ namespace iTooth_PreAuth
         private void textBox3_TextChanged( object  sender , EventArgs e)
         {
             dspTreatPract.Text  =  ".";
-            tblMHCPTableAdapter1.FillByNumber( dsPreAuth1.tblMHCP , textBox3.Text.ToString());
+            tblMHCPTableAdapter1.FillByNumber( dsPreAuth1.tblMHCP , textBox3.Text);
             int iRows  =  dsPreAuth1.tblMHCP.Rows.Count;
             if (iRows == 1)
             {
@@ -99,7 +99,7 @@ namespace iTooth_PreAuth
         private void textBox2_TextChanged( object  sender , EventArgs e)
         {
             dspReqPractice.Text  =  ".";
-            tblMHCPTableAdapter1.FillByNumber( dsPreAuth1.tblMHCP , textBox2.Text.ToString());
+            tblMHCPTableAdapter1.FillByNumber( dsPreAuth1.tblMHCP , textBox2.Text);
             int iRows  =  dsPreAuth1.tblMHCP.Rows.Count;
             if (iRows == 1)
             {
@@ -135,7 +135,7 @@ namespace iTooth_PreAuth
         private void textBox4_TextChanged( object  sender , EventArgs e)
         {
             dspMember.Text  =  ".";
-            membersTableAdapter1.FillByMemNo( dsPreAuth1.Members , textBox4.Text.ToString());
+            membersTableAdapter1.FillByMemNo( dsPreAuth1.Members , textBox4.Text);
             int iRows  =  dsPreAuth1.Members.Rows.Count;
             if (iRows == 1)
             {
@@ -154,11 +154,11 @@ namespace iTooth_PreAuth
 
             dspDependant.Text  =  ".";
             int xDepNo;
-            if (textBox4.Text.ToString() == "" || ! int.TryParse(textBox5.Text, out xDepNo))
+            if (textBox4.Text == "" || ! int.TryParse(textBox5.Text, out xDepNo))
             {
                 return;
             }
-            lstMemberDependantTableAdapter1.FillByMemDep( dsPreAuth1.lstMemberDependant , textBox4.Text.ToString(), xDepNo);
+            lstMemberDependantTableAdapter1.FillByMemDep( dsPreAuth1.lstMemberDependant , textBox4.Text, xDepNo);
             int iRows  =  dsPreAuth1.lstMemberDependant.Rows.Count;
             if (iRows == 1)
             {
@@ -182,19 +182,19 @@ namespace iTooth_PreAuth
                 }
                  
                 object xPANo  =  tblPAHeaderTableAdapter1.InsertGetID("Reserve", // tClaimNo
-                 textBox4.Text.ToString(), // tMemberNo
-                 textBox2.Text.ToString(), // tPracticeNo
+                 textBox4.Text, // tMemberNo
+                 textBox2.Text, // tPracticeNo
                  "", // tBatchID
                  "", // tCaptureDate
                  0, // tClaimAmt
                  WindowsIdentity.GetCurrent().Name, // tUserID
                  System.DateTime.Today, //  dDateAdd
                  SchemeID, // FK_SchemeID
-                 textBox3.Text.ToString(), // tPracticeNo_Treat
+                 textBox3.Text, // tPracticeNo_Treat
                  MainMemberID, // FK_Members_MainID
                  "", //  tReason
-                 tbGroupPracticeNo.Text.ToString(), // tGrpPracticeNo
-                 int.Parse(tbtblMHCPid.Text.ToString()), // tId
+                 tbGroupPracticeNo.Text, // tGrpPracticeNo
+                 int.Parse(tbtblMHCPid.Text), // tId
                  xFlag); // In hospital flag
                 int iPANo  =  int.Parse(xPANo.ToString()) ;
                 dspPreAuthNo.Text  =  iPANo.ToString();
@@ -209,18 +209,16 @@ namespace iTooth_PreAuth
 
         private void btn_Cancel_Click( object  sender , EventArgs e)
         {
-            string xchk  =  dspPreAuthNo.Text.ToString() ;
-            int xInt;
-             bool checks  =  int.TryParse(xchk, out xInt);
-            if (checks == true)
+            int xPANo;
+            if (int.TryParse(dspPreAuthNo.Text, out xPANo))
             {
-                string strSql  =  "Update tblPAHeader Set tClaimNo = 'Cancelled' where PA_Number = " + int.Parse(dspPreAuthNo.Text.ToString());
+                string strSql  =  "Update tblPAHeader Set tClaimNo = 'Cancelled' where PA_Number = " + xPANo;
                 SqlConnection cnn  =  new SqlConnection(iTooth_PreAuth.Properties.Settings.Default.conEMED);
                 SqlCommand cmd  =  new SqlCommand(strSql, cnn);
                 cnn.Open();
                 // Cancel the header and remove the child records - the detail
                 cmd.ExecuteNonQuery();
-                strSql  =  "Delete from tblPADetail where PA_Number = " + int.Parse(dspPreAuthNo.Text.ToString());
+                strSql  =  "Delete from tblPADetail where PA_Number = " + xPANo;
                 cmd.CommandText  =  strSql;
                 cmd.ExecuteNonQuery();
                 cnn.Close();
@@ -231,7 +229,7 @@ namespace iTooth_PreAuth
         private void btn_Save_Click( object  sender , EventArgs e)
         {
             int xPANo;
-            if (! int.TryParse(dspPreAuthNo.Text.ToString(), out xPANo))
+            if (! int.TryParse(dspPreAuthNo.Text, out xPANo))
             {
                 return;
             }
@@ -247,7 +245,7 @@ namespace iTooth_PreAuth
                 {
                     // Records are added here.
                     DateTime xDepDOBConverted  =  System.DateTime.Parse(xDepDOB);
-                    DateTime xCaptureDateConverted  =  System.DateTime.Parse(textBox1.Text.ToString());
+                    DateTime xCaptureDateConverted  =  System.DateTime.Parse(textBox1.Text);
                     string xRemarkCode;
                     if (string.IsNullOrEmpty(r.Cells[7].EditedFormattedValue.ToString()))
                     {
@@ -263,12 +261,11 @@ namespace iTooth_PreAuth
 
                     if ( !r.IsNewRow )
                     {
-                        int xIndexofBrace  =  dspDependant.Text.ToString().IndexOf('[' ,  0 );
-                        string xNames  =  dspDependant.Text.ToString().Substring(0, xIndexofBrace);
-                        int xPAdetailID  =  0;
-                        xPAdetailID  =  int.Parse(tblPADetailTableAdapter1.InsertGetID(int.Parse(dspPreAuthNo.Text.ToString()),
+                        int xIndexofBrace  =  dspDependant.Text.IndexOf('[' ,  0 );
+                        string xNames  =  dspDependant.Text.Substring(0, xIndexofBrace);
+                        int xPAdetailID  =  int.Parse(tblPADetailTableAdapter1.InsertGetID(xPANo,
                          r.Index + 1, // position in list
-                         textBox5.Text.ToString(), // dependant number
+                         textBox5.Text, // dependant number
                          xNames,
                          xCaptureDateConverted,
                          xCaptureDateConverted,
@@ -312,7 +309,7 @@ namespace iTooth_PreAuth
             textBox3.Text  =  "";
             textBox4.Text  =  "";
             textBox5.Text  =  "";
-            statusStrip1.Text  =  "Pre-Auth number " + dspPreAuthNo.Text.ToString() + " was saved";
+            statusStrip1.Text  =  "Pre-Auth number " + dspPreAuthNo.Text + " was saved";
             dspPreAuthNo.Text  =  "No Pre Auth number";
             btnAllocatePANumber.Enabled  =  true;
             cnn.Close();
@@ -390,9 +387,9 @@ namespace iTooth_PreAuth
                     MessageBox.Show("Must enter numeric value");
                     return;
                 }
-                if (decimal.Parse(cell.EditedFormattedValue.ToString()) < (decimal.Parse(dataGridView1.CurrentRow.Cells[ 3 ].Value.ToString()) * xCurrentTariffRate))
+                if (xAmt < (decimal.Parse(dataGridView1.CurrentRow.Cells[ 3 ].Value.ToString()) * xCurrentTariffRate))
                 {
-                    dataGridView1.CurrentRow.Cells[ 6 ].Value  =  decimal.Parse(cell.EditedFormattedValue.ToString());
+                    dataGridView1.CurrentRow.Cells[ 6 ].Value  =  xAmt;
                 }
             }
             if (cell.ColumnIndex == 7)
@@ -556,20 +553,17 @@ namespace iTooth_PreAuth
                     {
                         xDay  =  "0" + xDay;
                     }
-                    string xFileName  =  arClaimDetails[ 4 ] + "_" + System.DateTime.Now.Year.ToString() + xMonth + xDay + "_1_" + arClaimDetails[ 1 ] + "_" + arClaimDetails[ 3 ] + "_" + xPANumber.ToString().PadLeft(7, '0') ;
+                    string xFileName  =  arClaimDetails[ 4 ] + "_" + System.DateTime.Now.Year.ToString() + xMonth + xDay + "_1_" + arClaimDetails[ 1 ] + "_" + arClaimDetails[ 3 ] + "_" + xPANumber.PadLeft(7, '0') ;
                     xFileName  =  xFileName.Replace("/", "_");
                     for (int ii  =  0; ii <= copyList.Count - 1; ii++ )
                     {
                         if (copyList[ii].ToString() == xFileName)
                         {
-                            xFileName  =  arClaimDetails[ 4 ] + "_" + System.DateTime.Now.Year.ToString() + xMonth + xDay + "_1_" + arClaimDetails[ 1 ] + "_" + arClaimDetails[ 3 ] + "_" + xPANumber.ToString().PadLeft(7, '0');
+                            xFileName  =  arClaimDetails[ 4 ] + "_" + System.DateTime.Now.Year.ToString() + xMonth + xDay + "_1_" + arClaimDetails[ 1 ] + "_" + arClaimDetails[ 3 ] + "_" + xPANumber.PadLeft(7, '0');
                             xFileName  =  xFileName.Replace("/", "_");
                         }
                     }
-                    object MyVal  =  new ArrayList();
-                    MyVal  =  WordDocCreator.MakeArUnique(arClaimErrText);
-
-                    ArrayList lst2  =  MyVal as ArrayList;
+                    ArrayList arErrors  =  WordDocCreator.MakeArUnique(arClaimErrText);
 
                     bool xInHospi  =  false;
                     if (Drs.Tables["HeaderInfo"].Rows[ 0 ]["InHospital"] != System.DBNull.Value)
@@ -589,7 +583,7 @@ namespace iTooth_PreAuth
                             xBenefit  =  true;
                         }
                     }
-                    WordDocCreator.CreatePAProviderLetter(arProvDetails, arClaimDetails, arClaimList, lst2, xFileName, xInHospi, xBenefit, xPDF, iTooth_PreAuth.Properties.Settings.Default.strTemplateFolder, iTooth_PreAuth.Properties.Settings.Default.strSaveFolder);
+                    WordDocCreator.CreatePAProviderLetter(arProvDetails, arClaimDetails, arClaimList, arErrors, xFileName, xInHospi, xBenefit, xPDF, iTooth_PreAuth.Properties.Settings.Default.strTemplateFolder, iTooth_PreAuth.Properties.Settings.Default.strSaveFolder);
                     copyList.Add(xFileName);
                     Drs1.Clear();
                     string xLinkName, strSqlLink;
@@ -651,8 +645,7 @@ namespace iTooth_PreAuth
         }
         public long nColumnLeft( string cCol )
         {
-            long lReturnValue  =  0 ;
-            lReturnValue  =  dataGridView1.Left ;
+            long lReturnValue  =  dataGridView1.Left ;
             lReturnValue  =  lReturnValue + dataGridView1.RowHeadersWidth ;
 
             foreach (DataGridViewColumn dgc in dataGridView1.Columns)
@@ -672,9 +665,9 @@ namespace iTooth_PreAuth
         private void dataGridView1_ColumnWidthChanged(object sender, DataGridViewColumnEventArgs e)
         {
             long xAmtReqLeft  =  nColumnLeft("Amt_Req");
-            textBox6.Left  =  int.Parse(xAmtReqLeft.ToString());
+            textBox6.Left  =  (int)xAmtReqLeft;
 
-            textBox7.Left  =  int.Parse(xAmtReqLeft.ToString()) + 106;
+            textBox7.Left  =  (int)xAmtReqLeft + 106;
         }
         public static List<string> xlist  =  new List<string>();
     }
