@@ -160,8 +160,8 @@ public class PreAuthTests : IClassFixture<StandIn>
         using (var form = Filled())
         {
             Get<ComboBox>(form, "comboBox1").Text = "Yes";
-            int expected = Allocate(form);
-            Assert.Equal("Reserve|M100|1000|1000|1|900|1|1", StandIn.Sql("SELECT tClaimNo || '|' || tMemberNo || '|' || tPracticeNo || '|' || tPracticeNo_Treat || '|' || FK_SchemeID || '|' || tGrpPracticeNo || '|' || (tId = (SELECT id FROM tblMHCP WHERE tPracticeNo = '1000')) || '|' || InHospital FROM tblPAHeader WHERE PA_Number = " + expected));
+            int number = Allocate(form);
+            Assert.Equal("Reserve|M100|1000|1000|1|900|1|1", StandIn.Sql("SELECT tClaimNo || '|' || tMemberNo || '|' || tPracticeNo || '|' || tPracticeNo_Treat || '|' || FK_SchemeID || '|' || tGrpPracticeNo || '|' || (tId = (SELECT id FROM tblMHCP WHERE tPracticeNo = '1000')) || '|' || InHospital FROM tblPAHeader WHERE PA_Number = " + number));
             Assert.True(Get<DataGridView>(form, "dataGridView1").Enabled);
             Assert.Empty(dialogs.Messages);
         }
